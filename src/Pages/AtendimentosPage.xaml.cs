@@ -78,6 +78,14 @@ public partial class AtendimentosPage : UserControl
             item.IsExpanded = !item.IsExpanded;
     }
 
+    /// <summary>Sobe a árvore visual a partir de <paramref name="filho"/> até o primeiro <typeparamref name="T"/>; null se não houver.</summary>
+    private static T? FindParent<T>(DependencyObject? filho) where T : DependencyObject
+    {
+        while (filho is not null and not T)
+            filho = VisualTreeHelper.GetParent(filho);
+        return filho as T;
+    }
+
     /// <summary>Painel de detalhe + cor por prioridade ao selecionar uma anotação folha.</summary>
     private void OnNoSelecionado(object sender, RoutedPropertyChangedEventArgs<object> e)
     {
