@@ -16,9 +16,19 @@ public static class JsonStore
     public static ExportPackage? CarregarMaisRecente(out string info)
     {
         // Creating the folder first keeps GetFiles from throwing on a fresh install; an empty
-        // folder then yields the "no files" message.
-        Directory.CreateDirectory(Pasta);
-        var arquivos = Directory.GetFiles(Pasta, "*.json");
+        // folder then yields the "no files" message. A drive or folder that can't be reached
+        // gives an error message instead of an exception.
+        string[] arquivos;
+        try
+        {
+            Directory.CreateDirectory(Pasta);
+            arquivos = Directory.GetFiles(Pasta, "*.json");
+        }
+        catch (Exception ex)
+        {
+            info = "Erro ao abrir " + Pasta + ": " + ex.Message;
+            return null;
+        }
         if (arquivos.Length == 0)
         {
             info = "Nenhum arquivo .json em " + Pasta;

@@ -53,5 +53,10 @@ public class ArquivosTests
         File.WriteAllText(Path.Combine(pasta, "ruim.json"), "{ \"days\": [");
         Assert.Null(JsonStore.CarregarMaisRecente(out var erro));
         Assert.StartsWith("Erro ao ler ruim.json", erro);
+
+        // A folder that can't be opened (here, under a file) gives a message, not an exception.
+        AppSettings.DefinirPasta(Path.Combine(pasta, "ruim.json", "sub"));
+        Assert.Null(JsonStore.CarregarMaisRecente(out var inacessivel));
+        Assert.StartsWith("Erro ao abrir", inacessivel);
     }
 }
